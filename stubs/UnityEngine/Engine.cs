@@ -52,7 +52,7 @@ namespace UnityEngine
         /// Gives a private field the value a scene would give it.
         /// </summary>
         public static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 
         private static List<GameObject> All(Transform root) =>
             new[] { root.gameObject }.Concat(root.children.SelectMany(All)).ToList();

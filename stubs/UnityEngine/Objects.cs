@@ -52,8 +52,6 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
-        public T AddComponent<T>() where T : Component => (T)Add(typeof(T));
-
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         private Component Add(Type type)
