@@ -35,7 +35,7 @@ namespace UnityEngine
                 script.Send("Update");
             foreach (GameObject obj in destroying)
             {
-                (obj.transform.parent == null ? roots : obj.transform.parent.children).Remove(obj.transform);
+                obj.transform.siblings.Remove(obj.transform);
                 All(obj.transform).ForEach(o => o.destroyed = true);
             }
             destroying.Clear();

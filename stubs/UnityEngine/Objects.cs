@@ -139,11 +139,16 @@ namespace UnityEngine
             get => parentTransform;
             set
             {
-                (parentTransform == null ? Engine.roots : parentTransform.children).Remove(this);
+                siblings.Remove(this);
                 parentTransform = value;
-                (value == null ? Engine.roots : value.children).Add(this);
+                siblings.Add(this);
             }
         }
+
+        /// <summary>
+        /// The list this transform is kept in: its parent's children, or the scene's roots.
+        /// </summary>
+        internal List<Transform> siblings => parentTransform == null ? Engine.roots : parentTransform.children;
 
         public Vector3 position
         {
