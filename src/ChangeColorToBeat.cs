@@ -24,8 +24,8 @@ public class ChangeColorToBeat : MonoBehaviour
 
     private void Update() 
     {
-        // The interval is beatsPerSecond / 4 seconds: 0.5 s at 120 bpm.
-        if (timeSinceLastBeat > beatsPerSecond / 4f)
+        // The interval is one beat: 0.5 s at 120 bpm.
+        if (timeSinceLastBeat > 1f / beatsPerSecond)
         {
             sprite.color = 
                 new Color(originalColor.r + Random.Range(-moveAmmount,moveAmmount), originalColor.g + Random.Range(-moveAmmount, moveAmmount), originalColor.b + Random.Range(-moveAmmount, moveAmmount));

@@ -19,8 +19,8 @@ public class RotateToBeat : MonoBehaviour
 
     private void Update()
     {
-        // At 120 bpm the interval is 2 / 4 = 0.5 s.
-        if (timeSinceLastBeat > beatsPerSecond / 4f)
+        // The interval is one beat: 0.5 s at 120 bpm.
+        if (timeSinceLastBeat > 1f / beatsPerSecond)
         {
             if (moveUp)
             {

@@ -21,7 +21,7 @@ public class TextMove : MonoBehaviour
 
     private void Update()
     {
-        if (timeSinceLastBeat > beatsPerSecond/4f)
+        if (timeSinceLastBeat > 1f/beatsPerSecond)
         {
             if (moveUp)
             {

@@ -162,6 +162,10 @@ public class GameTests
     public void AFallReturnsThePlayerToTheLastCheckpointTouched()
     {
         Load(1);
+        Engine.Set(Player.GetComponent<Checkpoints>(), "lastCheckpoint", null);
+        Teleport(15.5f, 0.5f);
+        Program.Play("240");
+        Assert.Equal(0, Player.transform.position.x, 1);
         Teleport(12, 0.5f);
         Program.Play("");
         Teleport(15.5f, 0.5f);
